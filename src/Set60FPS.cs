@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Set60FPS : MonoBehaviour
+{
+    public int apiLevel;
+
+    void Awake()
+    {
+        Application.targetFrameRate = 60;
+
+        // Reads three characters after the first dash, or from the start without one.
+        apiLevel = int.Parse(SystemInfo.operatingSystem.Substring(SystemInfo.operatingSystem.IndexOf("-") + 1, 3));
+    }
+
+}
