@@ -1,4 +1,4 @@
-// Plays the engine's part: builds the scene and passes the player's input to it.
+// Plays the engine's part: builds the scene and passes input to it.
 using System;
 using UnityEngine;
 

@@ -77,9 +77,11 @@ public class GameAssets : MonoBehaviour {
 		Application.Quit ();
 	}
 	public void ShowUnityAd(){
+		if (!Advertisement.IsReady ("rewardedVideoZone"))
+			return;
 		Advertisement.Show ("rewardedVideoZone");
 		lives = PlayerPrefs.GetInt ("ForgiveKeys", 0);
-		// Each call adds three to the stored count, for example 2 becomes 5.
+		// Each ad adds three to the stored count, for example 2 becomes 5.
 		lives += 3;
 		PlayerPrefs.SetInt ("ForgiveKeys", lives);
 		livestext.text = lives.ToString(); 

@@ -9,7 +9,7 @@ public class Set60FPS : MonoBehaviour
         Application.targetFrameRate = 60;
 
         // Reads three characters after the first dash, or from the start without one.
-        apiLevel = int.Parse(SystemInfo.operatingSystem.Substring(SystemInfo.operatingSystem.IndexOf("-") + 1, 3));
+        int.TryParse(SystemInfo.operatingSystem.Substring(SystemInfo.operatingSystem.IndexOf("-") + 1, 3), out apiLevel);
     }
 
 }

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, Unity Ads and Unity Analytics: what src/ calls and a frame
-// loop. It prints what a player would see or the device would send.
+// A plain stand-in for the Unity engine, Unity Ads and Unity Analytics, with a frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -22,6 +22,7 @@ public class Tests {
 	[Theory]
 	[InlineData ("Android OS 9 / API-28 (PKQ1)", 28)]
 	[InlineData ("30 (RQ1)", 30)]
+	[InlineData ("iOS 17.1", 0)]
 	public void Set60FPS (string system, int apiLevel) {
 		SystemInfo.operatingSystem = system;
 		var fps = new Set60FPS ();
@@ -49,6 +50,8 @@ public class Tests {
 	[Fact]
 	public void ShowUnityAd () {
 		PlayerPrefs.SetInt ("ForgiveKeys", 2);
+		Plays ("ShowUnityAd", "");
+		Advertisement.ready.Add ("rewardedVideoZone");
 		Plays ("Home ShowUnityAd HelpText ShowUnityAd", "level 0\nad rewardedVideoZone\nlevel 2\nlevel 3\nad rewardedVideoZone\nlevel 3");
 		Assert.Equal ("8", assets.livestext.text);
 	}
