@@ -134,16 +134,14 @@ public class GameAssets : MonoBehaviour {
 	public void RateNow(){
 		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.examplestudio.dungeonamazonrun");
 		rateBox.SetActive (false);
-		string EVENT_NAME ="Rate";
 		Dictionary<string, object> parameters = new Dictionary<string, object>(); 
 		parameters.Add("RateNow", 1);
-		Analytics.CustomEvent(EVENT_NAME, parameters);
+		Analytics.CustomEvent("Rate", parameters);
 	}
 	public void NoRate(){
 		rateBox.SetActive (false);
-		string EVENT_NAME ="Rate";
 		Dictionary<string, object> parameters = new Dictionary<string, object>(); 
 		parameters.Add("NoRate", 1);
-		Analytics.CustomEvent(EVENT_NAME, parameters);
+		Analytics.CustomEvent("Rate", parameters);
 	}
 }
